@@ -14,7 +14,7 @@ public class finishCollision : MonoBehaviour {
 	bool runTimer = true;
 
 	void Awake () {
-	
+		levelname = Application.loadedLevelName;
 	}
 
 	// Use this for initialization
