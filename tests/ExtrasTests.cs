@@ -53,8 +53,7 @@ public class ExtrasTests : EngineTest
 		Assert.False (manager.gameoverPanel.activeSelf);
 		Assert.True (manager.controlOne [0].activeSelf);
 		Assert.False (manager.blur.enabled);
-		Host.Step (1 / 60f);
-		Assert.Equal (manager.timeSlider.maxValue / 5, manager.timeSlider.value, 0);
+		Assert.Equal (manager.timeSlider.maxValue / 5, manager.timeSlider.value);
 		Host.Run (1);
 		Assert.Equal (11, manager.timeSlider.value, 0);
 	}

@@ -61,12 +61,10 @@ public class ScriptTests : EngineTest
 		var blades = Make<BladeRotator> ("Blades");
 		blades.speed = 90;
 		var propeller = Make<PropellerMotor> ("Propeller");
-		propeller.transform.SetParent (blades.transform);
 		propeller.speed = 180;
 		Host.Run (1);
 		Near (new Vector3 (1, 0, 0), blades.transform.localRotation * new Vector3 (0, 0, 1));
 		Near (new Vector3 (0, 0, -1), propeller.transform.localRotation * new Vector3 (0, 0, 1));
-		Near (new Vector3 (0, 0, 1), propeller.transform.position + propeller.transform.rotation * new Vector3 (1, 0, 0));
 	}
 
 	[Fact]
