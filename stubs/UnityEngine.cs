@@ -122,7 +122,7 @@ namespace UnityEngine
 
 		static IEnumerable<GameObject> Found ()
 		{
-			return Host.objects.Where (g => g.activeInHierarchy && !Host.destroyed.Contains (g)).ToList ();
+			return Host.objects.Where (g => g.activeInHierarchy).ToList ();
 		}
 
 		public static GameObject Find (string name)
