@@ -294,8 +294,8 @@ public class GameManager : MonoBehaviour
 		}
 		moneyToAdd = (int)(moneyToAdd - moneyToAdd * (flowerTemp / 100));
 		moneyEarned.text = (moneyToAdd).ToString () + "$";
-		// The new total is current cash plus the payout, written back to the cash preference.
-		moneyToAdd = moneyToAdd + cash;
+		// The new total is the stored cash plus the payout, written back to the cash preference.
+		moneyToAdd = moneyToAdd + PlayerPrefs.GetInt ("cash", 0);
 		PlayerPrefs.SetInt ("cash", moneyToAdd);
 		cashText.text = moneyToAdd.ToString () + "$";
 		Controls (false);
@@ -373,8 +373,8 @@ public class GameManager : MonoBehaviour
 		}
 		blur.enabled = true;
 		Controls (false);
-		// Time is stopped after a delay so the pause panel can finish appearing; resume restores
-		// timeScale 1.
+		// Time is stopped after a delay so the pause panel can finish appearing; resume cancels that
+		// delay and restores timeScale 1.
 		Invoke ("timeZero", 0.5f);
 		Invoke ("showAdLate", 0.5f);
 
@@ -407,6 +407,7 @@ public class GameManager : MonoBehaviour
 		}
 		blur.enabled = false;
 		Controls (true);
+		CancelInvoke ("timeZero");
 		Time.timeScale = 1f;
 	}
 
@@ -437,6 +438,7 @@ public class GameManager : MonoBehaviour
 		}
 		blur.enabled = false;
 		Controls (true);
+		CancelInvoke ("timeZero");
 		Time.timeScale = 1;
 
 	}
@@ -444,13 +446,15 @@ public class GameManager : MonoBehaviour
 	void setLawnMowerButtons ()
 	{
 		// A mower button is usable if that mower is owned (stored as 10) or cash covers its price
-		// of 100 times its index; owned mowers hide their price text.
+		// of 100 times its index, and is turned off otherwise; owned mowers hide their price text.
 		if (PlayerPrefs.GetInt ("LawnMower1", 0) == 10 || PlayerPrefs.GetInt ("cash", 0) >= 100) {
 			lawnMowerButtons [1].GetComponent<Button> ().interactable = true;
 
 			if (PlayerPrefs.GetInt ("LawnMower1", 0) == 10) {
 				lawnMowerButtons [1].GetComponentInChildren<Text> ().enabled = false;
 			}
+		} else {
+			lawnMowerButtons [1].GetComponent<Button> ().interactable = false;
 		}
 		if (PlayerPrefs.GetInt ("LawnMower2", 0) == 10 || PlayerPrefs.GetInt ("cash", 0) >= 200) {
 			lawnMowerButtons [2].GetComponent<Button> ().interactable = true;
@@ -458,6 +462,8 @@ public class GameManager : MonoBehaviour
 			if (PlayerPrefs.GetInt ("LawnMower2", 0) == 10) {
 				lawnMowerButtons [2].GetComponentInChildren<Text> ().enabled = false;
 			}
+		} else {
+			lawnMowerButtons [2].GetComponent<Button> ().interactable = false;
 		}
 		if (PlayerPrefs.GetInt ("LawnMower3", 0) == 10 || PlayerPrefs.GetInt ("cash", 0) >= 300) {
 			lawnMowerButtons [3].GetComponent<Button> ().interactable = true;
@@ -465,6 +471,8 @@ public class GameManager : MonoBehaviour
 			if (PlayerPrefs.GetInt ("LawnMower3", 0) == 10) {
 				lawnMowerButtons [3].GetComponentInChildren<Text> ().enabled = false;
 			}
+		} else {
+			lawnMowerButtons [3].GetComponent<Button> ().interactable = false;
 		}
 		if (PlayerPrefs.GetInt ("LawnMower4", 0) == 10 || PlayerPrefs.GetInt ("cash", 0) >= 400) {
 			lawnMowerButtons [4].GetComponent<Button> ().interactable = true;
@@ -472,6 +480,8 @@ public class GameManager : MonoBehaviour
 			if (PlayerPrefs.GetInt ("LawnMower4", 0) == 10) {
 				lawnMowerButtons [4].GetComponentInChildren<Text> ().enabled = false;
 			}
+		} else {
+			lawnMowerButtons [4].GetComponent<Button> ().interactable = false;
 		}
 			
 	}

@@ -57,6 +57,7 @@ public class LevelTrigger : MonoBehaviour
 		gameManager.Controls (false);
 		// index counts spawn points up to and including the first active one, making it the
 		// one-based level number used for the grass set and currentLevel.
+		index = 0;
 		foreach (GameObject i in spawnlocations) {
 			index++;
 

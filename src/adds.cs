@@ -12,6 +12,7 @@ public class adds : MonoBehaviour {
 	private bool adShown;
 
 	private InterstitialAd interstitial;
+	private BannerView bannerView;
 	private string adUnitId = "YOUR_ADMOB_INTERSTITIAL_UNIT_ID";
 	private string gameId = "YOUR_UNITY_ADS_GAME_ID";
 	private static int adCalls = 0;
@@ -29,7 +30,7 @@ public class adds : MonoBehaviour {
 			Advertisement.Initialize(gameId);
 		}
 	
-		BannerView bannerView = new BannerView (banner, AdSize.SmartBanner, AdPosition.Bottom);
+		bannerView = new BannerView (banner, AdSize.SmartBanner, AdPosition.Bottom);
 		
 		AdRequest req = new AdRequest.Builder ().Build ();
 		
@@ -37,6 +38,10 @@ public class adds : MonoBehaviour {
 		bannerView.Show ();
 
 }
+
+	void OnDestroy (){
+		bannerView.Destroy ();
+	}
 
 	public void ShowInterstitial (){
 		RequestInterstitial ();

@@ -14,21 +14,21 @@ public class wheelRotation : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// Units per second: 0.5 units in a 0.02 s frame gives 25, so temp grows by 100.
+		// Units per second: 0.5 units in a 0.02 s frame gives 25, so temp is 100 degrees this frame.
 		speed = Vector3.Distance(transform.position , lastPosition)/Time.deltaTime;
 		lastPosition = transform.position;
 		// Slower movement leaves the wheels still.
 		if (speed > 0.1f)
 		{
-			temp+=speed*4;
-			temp2+=speed*3;
+			temp=speed*4;
+			temp2=speed*3;
 			
 			// wheels must hold at least four entries.
-			wheels[0].Rotate(temp,wheels[0].localRotation.y,wheels[0].localRotation.z);
-			wheels[1].Rotate(temp,wheels[1].localRotation.y,wheels[1].localRotation.z);
+			wheels[0].Rotate(temp,0,0);
+			wheels[1].Rotate(temp,0,0);
 			
-			wheels[2].Rotate(temp2,wheels[2].localRotation.y,wheels[2].localRotation.z);
-			wheels[3].Rotate(temp2,wheels[3].localRotation.y,wheels[3].localRotation.z);
+			wheels[2].Rotate(temp2,0,0);
+			wheels[3].Rotate(temp2,0,0);
 		}
 	}
 }

@@ -121,5 +121,9 @@ namespace GoogleMobileAds.Api
 		{
 			Debug.Log ("Banner shown: " + unitId);
 		}
+
+		public void Destroy ()
+		{
+		}
 	}
 }

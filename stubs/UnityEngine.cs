@@ -227,6 +227,11 @@ namespace UnityEngine
 			Host.invokes.RemoveAll (i => i.target == this);
 		}
 
+		public void CancelInvoke (string methodName)
+		{
+			Host.invokes.RemoveAll (i => i.target == this && i.method == methodName);
+		}
+
 		internal bool Call (string methodName, object value = null)
 		{
 			var method = GetType ().GetMethod (methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);

@@ -95,6 +95,10 @@ public class ExtrasTests : EngineTest
 			Assert.Equal (1, Time.timeScale);
 			Assert.False (manager.pausePanel.activeSelf || manager.shopPanel.activeSelf);
 		}
+		manager.pause ();
+		manager.resume ();
+		Host.Run (0.6f);
+		Assert.Equal (1, Time.timeScale);
 	}
 
 	[Fact]
@@ -110,9 +114,14 @@ public class ExtrasTests : EngineTest
 		Assert.Equal ("50$", manager.cashText.text);
 		Assert.False (manager.lawnMowerButtons [2].GetComponentInChildren<Text> ().enabled);
 		Assert.Equal (new[] { false, false, true, false, false }, manager.lawnMowers.Select (m => m.activeSelf));
+		Assert.Equal (new[] { true, false, true, false, false }, Enumerable.Range (0, 5).Select (i => button (i).interactable));
 		Host.Use (button (0));
 		Host.Use (button (2));
 		Assert.Equal (50, PlayerPrefs.GetInt ("cash"));
+		manager.shopPanelBack ();
+		EnterLevel (1);
+		Cut (4);
+		Assert.Equal (60, PlayerPrefs.GetInt ("cash"));
 		Host.Load (1);
 		Host.Run (0.1f);
 		Assert.Equal (new[] { false, false, true, false, false }, manager.lawnMowers.Select (m => m.activeSelf));
