@@ -68,13 +68,13 @@ public class adds : MonoBehaviour {
 			adShown = true;
 		}
 		else if(!interstitial.IsLoaded() && count < 5 && !adShown){
-			// Polls every 0.1 s until ShowMystery shows an ad and cancels. The count limit is
+			// Polls every 0.1 s until ShowLoadedInterstitial shows an ad and cancels. The count limit is
 			// checked only before polling starts.
-			InvokeRepeating("ShowMystery", 0, 0.1f);
+			InvokeRepeating("ShowLoadedInterstitial", 0, 0.1f);
 		}
 		else if(interstitial.IsLoaded() && !adShown){
 			CancelInvoke();
-			ShowMystery();
+			ShowLoadedInterstitial();
 		}
 		
 	}
@@ -108,7 +108,7 @@ public class adds : MonoBehaviour {
 			Debug.Log("No award given. Result was :: " + result);
 		}
 	}
-	private void ShowMystery(){
+	private void ShowLoadedInterstitial(){
 		// Goes up on every poll tick, whether or not an ad is shown.
 		count++;
 		if(interstitial.IsLoaded() && !adShown){
