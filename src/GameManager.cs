@@ -15,9 +15,9 @@ public class GameManager : MonoBehaviour
 	GameObject[] grass;
 	GameObject[] flowers;
 
-	float temp;
-	float timeTemp;
-	float flowerTemp;
+	float grassPercent;
+	float elapsedTime;
+	float flowerPercent;
 	bool found;
 	bool allowLevelComplete;
 	public GrassCutter cutter;
@@ -126,7 +126,7 @@ public class GameManager : MonoBehaviour
 		allowAddRewardedTime = true;
 		// Keeping 80% of the elapsed time and setting the slider to a fifth of its range gives
 		// extra seconds; allow resumes the timer in Update.
-		timeTemp = 0.8f * timeTemp;
+		elapsedTime = 0.8f * elapsedTime;
 		timeSlider.value = timeSlider.maxValue * 0.2f;
 		gameoverPanel.SetActive (false);
 		LevelCompletePanel.SetActive (false);
@@ -157,18 +157,18 @@ public class GameManager : MonoBehaviour
 
 		if (allow) {
 			
-			timeTemp += Time.deltaTime;
+			elapsedTime += Time.deltaTime;
 			timeSlider.maxValue = levelTimes [PlayerPrefs.GetInt ("currentLevel", 1) - 1];
 			// The slider counts down from the level time, e.g. 60 seconds with 45 elapsed shows
 			// 15; levelTimes is indexed by currentLevel minus one, so level 1 reads entry 0.
-			timeSlider.value = levelTimes [PlayerPrefs.GetInt ("currentLevel", 1) - 1] - timeTemp;
+			timeSlider.value = levelTimes [PlayerPrefs.GetInt ("currentLevel", 1) - 1] - elapsedTime;
 			// Progress is the share of grass objects found at level start that have been cut, e.g.
 			// 35 of 50 gives 70; grass must already hold the array filled by allowGrass before
 			// this runs.
-			temp = ((((float)PlayerPrefs.GetInt ("grassCutted", 0)) / (float)grass.Length)) * 100;
-			int x = (int)temp;
+			grassPercent = ((float)PlayerPrefs.GetInt ("grassCutted", 0) / grass.Length) * 100;
+			int x = (int)grassPercent;
 
-			flowerTemp = (((float)PlayerPrefs.GetInt ("flowersCutted", 0)) / (float)flowers.Length) * 100;
+			flowerPercent = ((float)PlayerPrefs.GetInt ("flowersCutted", 0) / flowers.Length) * 100;
 			gameText.text = x.ToString () + "%";
 			// Reaching 100% ends the level at once and marks it perfect, which doubles the payout
 			// in levelComplete.
@@ -268,8 +268,8 @@ public class GameManager : MonoBehaviour
 		startVideoSlider = true;
         
 		allow = false;
-		grassPercentage.text = (int)temp + "%";
-		flowersPercentage.text = (int)flowerTemp + "%";
+		grassPercentage.text = (int)grassPercent + "%";
+		flowersPercentage.text = (int)flowerPercent + "%";
 
 		// Levels unlocked only moves up when the level just played is at or above the stored
 		// value.
@@ -292,7 +292,7 @@ public class GameManager : MonoBehaviour
 			adsPanel.SetActive (true);
 			textPanel.SetActive (false);
 		}
-		moneyToAdd = (int)(moneyToAdd - moneyToAdd * (flowerTemp / 100));
+		moneyToAdd = (int)(moneyToAdd - moneyToAdd * (flowerPercent / 100));
 		moneyEarned.text = (moneyToAdd).ToString () + "$";
 		// The new total is the stored cash plus the payout, written back to the cash preference.
 		moneyToAdd = moneyToAdd + PlayerPrefs.GetInt ("cash", 0);
@@ -328,14 +328,14 @@ public class GameManager : MonoBehaviour
 	/// Shows or hides the controls of the chosen scheme: 1 uses two controlOne objects, 0 uses one
 	/// controlZero object.
 	/// </summary>
-	public void Controls (bool found)
+	public void Controls (bool show)
 	{
 
 		if (PlayerPrefs.GetInt ("Control", 1) == 1) {
-			controlOne [0].SetActive (found);
-			controlOne [1].SetActive (found);
+			controlOne [0].SetActive (show);
+			controlOne [1].SetActive (show);
 		} else if (PlayerPrefs.GetInt ("Control", 1) == 0) {
-			controlZero [0].SetActive (found);
+			controlZero [0].SetActive (show);
 		}
 	}
 
