@@ -14,8 +14,8 @@ public class LevelTrigger : MonoBehaviour
 	public GameObject[] spawnlocations;
 	public GameObject[] Grass;
 	public float distance;
-	GameObject[] x;
-	GameObject temp;
+	GameObject[] cutters;
+	GameObject spawnLocation;
 
 	GameObject grassCutter;
 	public bool allowCalculation;
@@ -39,18 +39,18 @@ public class LevelTrigger : MonoBehaviour
 		objectsToDisable.SetActive (false);
 
 		//find current selected grasscutter
-		x = GameObject.FindGameObjectsWithTag ("Cutter");
+		cutters = GameObject.FindGameObjectsWithTag ("Cutter");
 		// If more than one cutter is active, the last one found is used.
-		for (int i = 0; i < x.Length; i++) {
-			if (x [i].activeSelf) {
-				grassCutter = x [i];
+		for (int i = 0; i < cutters.Length; i++) {
+			if (cutters [i].activeSelf) {
+				grassCutter = cutters [i];
 			}
 		}
 		// Every BladeRotator under the active cutter is switched on so its blades spin during
 		// play.
-		int a = grassCutter.GetComponentsInChildren<BladeRotator> ().Length;
+		int bladeCount = grassCutter.GetComponentsInChildren<BladeRotator> ().Length;
 		//enable blade rotater
-		for (int j = 0; j < a; j++) {
+		for (int j = 0; j < bladeCount; j++) {
 			grassCutter.GetComponentsInChildren<BladeRotator> () [j].enabled = true;
 		}
 		//this part sets up the lawmnower at the startlocation which is empty gameobject
@@ -58,11 +58,11 @@ public class LevelTrigger : MonoBehaviour
 		// index counts spawn points up to and including the first active one, making it the
 		// one-based level number used for the grass set and currentLevel.
 		index = 0;
-		foreach (GameObject i in spawnlocations) {
+		foreach (GameObject location in spawnlocations) {
 			index++;
 
-			if (i.activeSelf) {
-				temp = i;
+			if (location.activeSelf) {
+				spawnLocation = location;
 				break;
 			}
 		}
@@ -70,8 +70,8 @@ public class LevelTrigger : MonoBehaviour
 
 		//this sets the grass parent object dependent on the level
 		Grass [index - 1].SetActive (true);
-		player.position = temp.transform.position;
-		player.rotation = temp.transform.rotation;
+		player.position = spawnLocation.transform.position;
+		player.rotation = spawnLocation.transform.rotation;
 
 		// The two second delay keeps the loading panel up before controls and timer are enabled in
 		// StartLevel.
